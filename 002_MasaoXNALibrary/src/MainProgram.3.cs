@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -14,6 +13,11 @@ namespace MasaoXNALibrary
         //*********************************************************
         // 主人公関連
         //*********************************************************
+        // 主人公の移動（作成中）
+        void moveMy()
+        {
+        }
+
         // 主人公の画面位置補正
         void moveMySub()
         {

@@ -142,16 +142,9 @@ namespace MasaoXNALibrary
 
 		public void showDassyutu()
 		{
+			// The exit chips 8 stay as they are; fmap draws them once its own copy is set.
 			dassyutu_visible = true;
-
-			for( int y = 10; y <= 39; y++ )
-			{
-				for( int x = 1; x <= 180; x++ )
-				{
-					// Every chip 8 in the stage area becomes chip 10, whatever the scroll area.
-					if( fmap.map_data[x, y, 0] == 8 ) fmap.map_data[x, y, 0] = 10;
-				}
-			}
+			fmap.dassyutu_visible = true;
 		}
 	}
 } /* namespace */

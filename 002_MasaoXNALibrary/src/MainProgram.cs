@@ -7,6 +7,305 @@ namespace MasaoXNALibrary
 {
     partial class MainProgram
     {
+        // 描画、入力、マップ、パラメータ、サウンドの各オブジェクト
+        public GameKey gk;
+        public SpriteBufferXNA sb;
+        public FixedMapXNA fmap;
+        public TagDataBase tdb;
+        public GameSoundXNA gs;
+        public Random random = new Random();
+
+        // 画面
+        public bool fmap_draw_f = false;
+        public int system_screen_width = 640;
+        public int system_screen_height = 480;
+        public int system_screen_size = 1;
+        public int system_font_size_message = 14;
+        public int miss_y;
+
+        // ゲームの状態 0:タイトル 100:ゲーム中 200:ゲームオーバー 300:エンディング
+        public int ml_mode = 0;
+        public int ml_mode_c = 0;
+
+        // スコア
+        public int highscore = 0;
+        public int score = 0;
+        public int stage = 1;
+        public int stage_cc = 0;
+        public int my_left = 0;
+        public int my_time = 0;
+        public int my_grenade_count = 0;
+        public bool kinoko_1up_skf = true;
+        public bool score_1up_1_f = false;
+        public bool score_1up_2_f = false;
+        public bool dassyutu_visible = false;
+        public bool draw_cancle_reset_f = false;
+
+        // ゲームカウンタ
+        public int gc_2, gc_2s, gc_4, gc_32;
+
+        // パラメータから取得する設定
+        public int config_run_type = 1;
+        public int config_clear_type = 1;
+        public int config_left_shoki = 3;
+        public int config_my_tokugi = 1;
+        public int config_score_1up_1 = 0;
+        public int config_score_1up_2 = 0;
+        public int config_scroll_area = 1;
+        public int config_stage_max = 1;
+        public Color config_backcolor = Color.Cyan;
+        public Color config_scorecolor = Color.White;
+
+        // キャラクター
+        public int enemy_count = 300;
+        public CharacterObject co_my = new CharacterObject();
+        public CharacterObject co_boss = new CharacterObject();
+        public CharacterObject[] co_enemy;
+        public CharacterObject[] co_em = new CharacterObject[80];
+        public CharacterObject[] co_mym = new CharacterObject[9];
+        public CharacterObject[] co_yuka = new CharacterObject[300];
+        public CharacterObject[] co_multi = new CharacterObject[2];
+        public int enemy_id_max = -1;
+        public int em_total = 0;
+        public int mym_total = 0;
+        public int yuka_id_max = -1;
+        public int yuka_ride_id = -1;
+        public int dokan_cid = -1;
+
+        // 主人公の状態
+        public bool my_ground_f, my_run_left_f, my_run_right_f;
+        public bool my_fire_f, my_helm_f, my_drill_f, my_tail_f, my_tail_yf;
+        public int my_tail_c, my_tail_direction;
+        public int my_jump_type;
+        public int shitakara_cy, hashigo_cx, mizukaki_c, mizukaki_ac, awa_c;
+        public bool hashigo_f, water_f;
+        public bool lr_f, lr_kkyf, no_run_f, my_djump_kf;
+
+        // 特技
+        public bool tokugi_ochiru_osoi_f, tokugi_hip_press_f, tokugi_taiatari_f, tokugi_kasoku_f;
+        public bool tokugi_kabe_kick_f, tokugi_fire_h_f, tokugi_djump_f, tokugi_no_sjump_f, tokugi_sjump_high_f;
+        public int tokugi_way = 1;
+
+        // バリア、ジェット
+        public int varrier_con, varrier_time, varrier_r, varrier_kakudo;
+        public int jet_con, jet_fc, jet_fuel;
+
+        // ザンゾウ
+        public bool zan_f;
+        public int zan_nagasa, zan_p, zan_kc;
+        public int[] zan_x = new int[16];
+        public int[] zan_y = new int[16];
+        public int[] zan_chip_code = new int[16];
+        public int[] zan_chip_code_r = new int[16];
+
+        // 穴
+        public int ana_total = 0;
+        public int[] ana_con = new int[20];
+        public int[] ana_x = new int[20];
+        public int[] ana_y = new int[20];
+        public int[] ana_c1 = new int[20];
+        public bool[] ana_a_cf = new bool[20];
+
+        // ハテナブロック
+        public int[] hatena_con = new int[50];
+        public int[] hatena_x = new int[50];
+        public int[] hatena_y = new int[50];
+
+        // ひとことクリボー訓練所
+        public int hitokoto_c, hitokoto_id, hitokoto_y;
+
+        // ロックマンのオブジェクト
+        public int slock_con, slock_x, slock_y;
+
+        public MainProgram(GameKey gk, SpriteBufferXNA sb, FixedMapXNA fmap, TagDataBase tdb, GameSoundXNA gs)
+        {
+            int i;
+
+            this.gk = gk;
+            this.sb = sb;
+            this.fmap = fmap;
+            this.tdb = tdb;
+            this.gs = gs;
+
+            co_enemy = new CharacterObject[enemy_count];
+            for (i = 0; i < enemy_count; i++) co_enemy[i] = new CharacterObject();
+            for (i = 0; i < 80; i++) co_em[i] = new CharacterObject();
+            for (i = 0; i < 9; i++) co_mym[i] = new CharacterObject();
+            for (i = 0; i < 300; i++) co_yuka[i] = new CharacterObject();
+            for (i = 0; i < 2; i++) co_multi[i] = new CharacterObject();
+        }
+
+        // 0からn-1までの乱数を返す
+        int ranInt(int n)
+        {
+            return random.Next(n);
+        }
+
+        // HTMLの文書からパラメータを取得して、マップデータを作る
+        public void setHTMLText(string html_text)
+        {
+            int s, b, r, i, c;
+            string st, row;
+            string[] st_stage = { "", "-s", "-t", "-f" };
+
+            // 規定のステージの上に、文書のパラメータを重ねる
+            tdb.setValueStage1();
+            tdb.setValueFromHTMLText(html_text);
+            tdb.initMBMapData();
+            for (s = 0; s <= 3; s++)
+            {
+                st = st_stage[s];
+                for (b = 0; b <= 2; b++)
+                {
+                    for (r = 0; r <= 29; r++)
+                    {
+                        // map{b}-{r} は60文字、1文字が1ブロック
+                        row = tdb.getValue("map" + b + "-" + r + st);
+                        for (i = 0; row != null && i < row.Length && i < 60; i++)
+                        {
+                            c = tdb.map_chip_moji.IndexOf(row[i]);
+                            if (c < 0) c = 0;
+                            tdb.mb_map_data[b * 60 + i, r, 0, s] = c;
+                        }
+                        // layer{b}-{r} は120文字、16進数2文字が1ブロック
+                        row = tdb.getValue("layer" + b + "-" + r + st);
+                        for (i = 0; row != null && i + 1 < row.Length && i < 120; i += 2)
+                        {
+                            if (!int.TryParse(row.Substring(i, 2), System.Globalization.NumberStyles.HexNumber, null, out c)) c = 0;
+                            tdb.mb_map_data[b * 60 + i / 2, r, 1, s] = c;
+                        }
+                    }
+                }
+            }
+            // 背景レイヤーは layer_mode が2の時だけ表示する
+            fmap.setLayerVisible(tdb.getValueInt("layer_mode") == 2, 1);
+        }
+
+        // メインループ　1フレームに1回呼ばれる
+        public void mainLoop()
+        {
+            int i;
+            string st;
+
+            // キーを押し続けているフレーム数　1なら押した直後
+            gk.tr1_c = gk.tr1_f ? gk.tr1_c + 1 : 0;
+            gk.tr2_c = gk.tr2_f ? gk.tr2_c + 1 : 0;
+            gk.space_c = gk.space_f ? gk.space_c + 1 : 0;
+            gk.left_c = gk.left_f ? gk.left_c + 1 : 0;
+            gk.right_c = gk.right_f ? gk.right_c + 1 : 0;
+            gk.down_c = gk.down_f ? gk.down_c + 1 : 0;
+
+            ml_mode_c++;
+            if (ml_mode == 100)
+            {
+                // ゲーム中
+                if (stage_cc > 0)
+                {
+                    // ステージクリア　少し待って次のステージへ
+                    stage_cc++;
+                    if (stage_cc > 90)
+                    {
+                        stage++;
+                        if (stage > config_stage_max)
+                        {
+                            ml_mode = 300;
+                            ml_mode_c = 0;
+                            gs.playBGM(6);
+                        }
+                        else
+                        {
+                            initStageStart();
+                        }
+                    }
+                }
+                else if (co_my.con >= 200 && co_my.c1 >= 100)
+                {
+                    // ミスの演出が終わったら、残りがあればステージをやり直す
+                    if (my_left > 0)
+                    {
+                        my_left--;
+                        initStageStart();
+                    }
+                    else
+                    {
+                        ml_mode = 200;
+                        ml_mode_c = 0;
+                        gs.stopBGM();
+                        gs.playR(1);
+                    }
+                }
+                else
+                {
+                    moveGameCounter();
+                    fmap.setGameCounter(gc_4);
+                    moveMy();
+                    moveYuka();
+                    moveEnemy();
+                    moveBoss();
+                    moveMyMissile();
+                    moveEnemyMissile();
+                    moveAna();
+                    moveZan();
+                    moveMySub();
+                    // ボスの画面ロック
+                    if (slock_con >= 100 && fmap.view_x >= slock_x)
+                    {
+                        fmap.view_x = slock_x;
+                        fmap.view_y = slock_y;
+                        if (slock_con == 100) slock_con = 110;
+                    }
+                    // 残り時間
+                    if (my_time > 0 && co_my.con < 200)
+                    {
+                        my_time--;
+                        if (my_time == 0) setMyMiss(1);
+                    }
+                    if (hitokoto_c > 0) hitokoto_c--;
+                    // コインを全部取ると脱出口が出る
+                    if (config_clear_type == 2 && !dassyutu_visible && getCoinTotal() == 0) showDassyutu();
+                }
+                if (ml_mode == 100)
+                {
+                    gs.playBGM(slock_con >= 110 && co_boss.con != 0 ? 4 : stage - 1);
+                    fmap_draw_f = true;
+                    makeGameScreen();
+                    // スコア等の表示
+                    i = tdb.getValueInt("moji_size");
+                    st = tdb.getValue("moji_score") + " " + score + "  " + tdb.getValue("moji_highscore") + " " + highscore;
+                    if (my_time >= 0) st += "  " + tdb.getValue("moji_time") + " " + my_time / 60;
+                    sb.drawString(st + "  " + tdb.getValue("moji_left") + " " + my_left, 40, 16, i, config_scorecolor);
+                    st = "";
+                    if (jet_fuel > 0) st += tdb.getValue("moji_jet") + " " + jet_fuel + "  ";
+                    if (my_grenade_count > 0) st += tdb.getValue("moji_grenade") + " " + my_grenade_count;
+                    if (st != "") sb.drawString(st, 40, 40, i, config_scorecolor);
+                }
+            }
+            else if (ml_mode == 0 && (gk.tr1_c == 1 || gk.s_f))
+            {
+                // タイトルからゲーム開始
+                initGameStart();
+                initStageStart();
+                gs.playR(0);
+                ml_mode = 100;
+            }
+            else if ((ml_mode == 200 || ml_mode == 300) && (gk.tr1_c == 1 || ml_mode_c > 600))
+            {
+                // ゲームオーバー、エンディングからタイトルへ
+                ml_mode = 0;
+            }
+            if (ml_mode != 100)
+            {
+                // タイトル 0、エンディング 1、ゲームオーバー 2 の画面
+                fmap_draw_f = false;
+                sb.resetPointer();
+                sb.backcolor = new Color(tdb.getValueInt("kaishi_red"), tdb.getValueInt("kaishi_green"), tdb.getValueInt("kaishi_blue"));
+                sb.drawListImage(ml_mode == 0 ? 0 : ml_mode == 300 ? 1 : 2, 0, 0);
+                if (ml_mode == 0) gs.playBGM(5);
+            }
+            gs.moveR();
+            gs.Update();
+        }
+
         // ゲーム画面を作る
         private void makeGameScreen()
         {

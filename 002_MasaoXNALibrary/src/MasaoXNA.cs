@@ -244,7 +244,7 @@ namespace MasaoXNALibrary {
 
             sprite_batch.End();
 
-            sprite_batch.Begin(SpriteBlendMode.AlphaBlend);
+            sprite_batch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             if (sb.bu_p >= 0) {
                 for (int a = 0; a <= sb.bu_p; a++) {

@@ -17,6 +17,8 @@ namespace MasaoXNALibrary {
 		public int[,,,] mb_map_data;		//マップデータ　Ｘ、Ｙ、奥手前、ステージ
 		public int[] mb_map_x_count;		//自分の横ブロック数
 		public int[] mb_map_y_count;		//自分の縦ブロック数
+		// マップの文字　文字の位置がブロックのコード（'.'と表にない文字は0）
+		public string map_chip_moji = ".abcdefghij56123987klmnopqrstuvwxyzBCDEFGHIJKLMNAOPQRSTUVWXYZ!#$4%&'()*+";
 		
 		//--------------------------------------------------------
 		/// <summary>コンストラクタ

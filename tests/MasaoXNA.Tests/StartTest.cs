@@ -1,0 +1,32 @@
+using MasaoXNA1;
+using Xunit;
+
+namespace MasaoXNA.Tests
+{
+    public class StartTest
+    {
+        // Game1 itself, run for some frames: LoadContent loads every piece of content, and
+        // MasaoXNA.Update and Draw run each frame.
+        class FewFrames : Game1
+        {
+            public int frames;
+            protected override void Update(Microsoft.Xna.Framework.GameTime gameTime)
+            {
+                base.Update(gameTime);
+                if (++frames >= 120) Exit();
+            }
+        }
+
+        [Fact]
+        public void the_window_opens_on_the_title_and_runs_frames()
+        {
+            using (var game = new FewFrames())
+            {
+                game.Run();
+                Assert.Equal(120, game.frames);
+                Assert.Equal("Masao XNA Windows", game.Window.Title);
+                Assert.Equal(640, game.GraphicsDevice.PresentationParameters.BackBufferWidth);
+            }
+        }
+    }
+}
