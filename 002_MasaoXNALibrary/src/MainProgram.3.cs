@@ -13,9 +13,403 @@ namespace MasaoXNALibrary
         //*********************************************************
         // 主人公関連
         //*********************************************************
-        // 主人公の移動（作成中）
+        // グレネードのキー(C)を押し続けているフレーム数　1なら押した直後
+        int tr3_c = 0;
+
+        // 主人公の移動　キーで動かす　1フレームに1回、moveMySub の前に呼ばれる
+        // 位置はピクセル、vx, vy は 1/10 ピクセル/フレーム
+        // 床と天井は中央の列 x+15 で、壁は左右の端 x, x+31 の頭 y とひざ y+10 で調べる
         void moveMy()
         {
+            int i, j, oy;
+            bool f;
+
+            tr3_c = gk.tr3_f ? tr3_c + 1 : 0;
+            if (co_my.con >= 200)
+            {
+                // ミス　c1 が100になるとゲームの流れがミスを終える　220 は跳ね上がって落ちる
+                co_my.c1++;
+                if (co_my.con == 220)
+                {
+                    co_my.y += co_my.vy / 10;
+                    co_my.vy = Math.Min(co_my.vy + 10, 100);
+                }
+                return;
+            }
+            // バリア　回りながら縮まり、時間が切れると消える
+            if (varrier_con == 100)
+            {
+                varrier_time--;
+                varrier_kakudo = (varrier_kakudo + 6) % 360;
+                if (varrier_r > 40) varrier_r -= 5;
+                if (varrier_time <= 0) varrier_con = 0;
+            }
+            if (co_my.con == 130)
+            {
+                // 土管に沈む　c2 が深さ
+                if (co_my.c2 == 0) gs.playR(21);
+                co_my.chip_code = 1100;
+                co_my.c2++;
+                if (co_my.c2 >= 32)
+                {
+                    // 同じ種類(c3)のもう一つの土管から出る　なければ同じ土管から
+                    for (i = 0; i <= yuka_id_max; i++)
+                    {
+                        if (i != dokan_cid && co_yuka[i].con == 700 && co_yuka[i].c3 == co_yuka[dokan_cid].c3) break;
+                    }
+                    if (i <= yuka_id_max) dokan_cid = i;
+                    co_my.x = co_yuka[dokan_cid].x + 16;
+                    co_my.y = co_yuka[dokan_cid].y - 32;
+                    co_my.vx = 0;
+                    co_my.vy = 0;
+                    co_my.con = 140;
+                }
+                return;
+            }
+            if (co_my.con == 140)
+            {
+                // 土管から出る
+                co_my.c2--;
+                if (co_my.c2 <= 0) co_my.con = 100;
+            }
+            // 160 はリフトに乗っていて、リフトが動かす
+            if (co_my.con != 100 && co_my.con != 110) return;
+
+            // 水中　入った時に水しぶき（音20）、水中では泡
+            if (isWater(co_my.x + 15, co_my.y + 15))
+            {
+                if (!water_f) setEnemyMissile(co_my.direction == 0 ? 500 : 550, co_my.x, co_my.y);
+                water_f = true;
+                awa_c++;
+                if (awa_c > 60)
+                {
+                    awa_c = 0;
+                    setEnemyMissile(co_my.direction == 0 ? 510 : 560, co_my.x, co_my.y);
+                }
+            }
+            else water_f = false;
+
+            // 左右キーの二度押しで走る　left_cdc, right_cdc は離してから二度目を受け付ける残りフレーム
+            if (!gk.left_f)
+            {
+                my_run_left_f = false;
+                if (gk.left_cdc > 0) gk.left_cdc--;
+            }
+            else if (gk.left_c == 1)
+            {
+                my_run_left_f = gk.left_cdc > 0;
+                gk.left_cdc = 12;
+            }
+            if (!gk.right_f)
+            {
+                my_run_right_f = false;
+                if (gk.right_cdc > 0) gk.right_cdc--;
+            }
+            else if (gk.right_c == 1)
+            {
+                my_run_right_f = gk.right_cdc > 0;
+                gk.right_cdc = 12;
+            }
+
+            // はしご(10)　上キーでつかまる　はしごの上では下キーでおりる
+            if (!hashigo_f && ((gk.up_f && fmap.getChipCodePixel(co_my.x + 15, co_my.y + 15, 0) == 10)
+                || (gk.down_f && my_ground_f && fmap.getChipCodePixel(co_my.x + 15, co_my.y + 32, 0) == 10)))
+            {
+                hashigo_f = true;
+                hashigo_cx = (co_my.x + 15) / 32;
+                co_my.vx = 0;
+                co_my.vy = 0;
+            }
+            // 重力
+            if (!hashigo_f) co_my.vy += water_f ? 2 : 10;
+
+            if (water_f)
+            {
+                // 水中はジャンプキーで水をかく　頭が水の外なら跳び出す
+                if (mizukaki_c > 0) mizukaki_c--;
+                else if (gk.tr1_f)
+                {
+                    co_my.vy = isWater(co_my.x + 15, co_my.y) ? -50 : -115;
+                    mizukaki_c = 16;
+                    mizukaki_ac++;
+                }
+            }
+            else if (gk.tr1_c == 1)
+            {
+                // 地面、はしご、連続ジャンプ（落ち始めてから）ならジャンプ
+                f = my_ground_f || hashigo_f || (tokugi_djump_f && my_djump_kf);
+                if (tokugi_kabe_kick_f && !f)
+                {
+                    // 壁キック　壁に触れていれば反対の向きへ跳ぶ
+                    i = fmap.getChipCodePixel(co_my.x - 1, co_my.y + 10, 0);
+                    if (i == 18 || i >= 20)
+                    {
+                        co_my.direction = 1;
+                        co_my.vx = 50;
+                        f = true;
+                    }
+                    else if (fmap.getChipCodePixel(co_my.x + 32, co_my.y + 10, 0) >= 19)
+                    {
+                        co_my.direction = 0;
+                        co_my.vx = -50;
+                        f = true;
+                    }
+                }
+                if (f)
+                {
+                    // 走っていれば高いジャンプ、体当たり中なら大ジャンプ
+                    hashigo_f = false;
+                    my_djump_kf = false;
+                    if (Math.Abs(co_my.vx) >= 60 && (tokugi_taiatari_f || !tokugi_no_sjump_f))
+                    {
+                        co_my.vy = tokugi_taiatari_f ? -210 : tokugi_sjump_high_f ? -180 : -150;
+                        my_jump_type = 2;
+                        gs.playR(4);
+                    }
+                    else
+                    {
+                        co_my.vy = -115;
+                        my_jump_type = 1;
+                        gs.playR(3);
+                    }
+                }
+            }
+
+            if (hashigo_f)
+            {
+                // はしごをのぼりおりする　上に出たら、はしごの上に立つ
+                co_my.x = hashigo_cx * 32;
+                if (gk.up_f) co_my.y -= 2;
+                else if (gk.down_f) co_my.y += 2;
+                if (fmap.getChipCodePixel(co_my.x + 15, co_my.y + 31, 0) != 10)
+                {
+                    if (gk.up_f) co_my.y = (co_my.y + 31) / 32 * 32;
+                    hashigo_f = false;
+                }
+                else if (gk.left_f || gk.right_f) hashigo_f = false;
+            }
+            else
+            {
+                // 左右の移動　加速と摩擦（no_run_f は加速なし）
+                if (gk.left_f && !gk.right_f)
+                {
+                    co_my.direction = 0;
+                    i = my_run_left_f && !no_run_f ? -80 : -40;
+                }
+                else if (gk.right_f && !gk.left_f)
+                {
+                    co_my.direction = 1;
+                    i = my_run_right_f && !no_run_f ? 80 : 40;
+                }
+                else if (lr_kkyf) i = co_my.direction == 0 ? -40 : 40; // リフトから向きを決めて跳んだ
+                else i = 0;
+                j = i != 0 ? (tokugi_kasoku_f ? 10 : 5) : (my_ground_f ? 5 : 1);
+                if (no_run_f) co_my.vx = i;
+                else if (co_my.vx < i) co_my.vx = Math.Min(co_my.vx + j, i);
+                else if (co_my.vx > i) co_my.vx = Math.Max(co_my.vx - j, i);
+
+                // ジェット　空中でスペースキーを押すと、燃料がある間上昇する
+                if (jet_con == 100 && jet_fuel > 0 && gk.space_f && !my_ground_f && (gk.space_c == 1 || jet_fc > 0))
+                {
+                    if (jet_fc % 20 == 0) gs.playR(26);
+                    jet_fc++;
+                    jet_fuel--;
+                    co_my.vy = Math.Max(co_my.vy - 20, -40);
+                }
+                else jet_fc = 0;
+                // ヒッププレスもどき　空中で下キーを押すと真下へ落ちる
+                if (tokugi_hip_press_f && !my_ground_f && gk.down_c == 1)
+                {
+                    co_my.vx = 0;
+                    co_my.vy = 100;
+                }
+                // キーを離すとジャンプの上昇をやめる（my_jump_type 3 はリフトなどから跳んだ）
+                if (co_my.con == 100 && my_jump_type != 3 && !water_f && !gk.tr1_f && co_my.vy < -40) co_my.vy = -40;
+                // 落ちる速さの上限　水中と tokugi_ochiru_osoi_f はゆっくり
+                co_my.vy = Math.Min(co_my.vy, water_f ? 20 : tokugi_ochiru_osoi_f ? 30 : 100);
+
+                // 横に動いて、壁と床で止まる　左へは18と20以上、右へは19以上が壁
+                co_my.x += co_my.vx / 10;
+                i = fmap.getChipCodePixel(co_my.x, co_my.y, 0);
+                j = fmap.getChipCodePixel(co_my.x, co_my.y + 10, 0);
+                if (i == 18 || i >= 20 || j == 18 || j >= 20)
+                {
+                    co_my.x = co_my.x / 32 * 32 + 32;
+                    co_my.vx = Math.Max(co_my.vx, 0);
+                }
+                i = fmap.getChipCodePixel(co_my.x + 31, co_my.y, 0);
+                j = fmap.getChipCodePixel(co_my.x + 31, co_my.y + 10, 0);
+                if (i >= 19 || j >= 19)
+                {
+                    co_my.x = (co_my.x + 31) / 32 * 32 - 32;
+                    co_my.vx = Math.Min(co_my.vx, 0);
+                }
+                if (co_my.vx != 0)
+                {
+                    i = stopMyYuka(co_my.x, co_my.y, co_my.vx < 0 ? 0 : 1);
+                    if (i >= 0)
+                    {
+                        co_my.x = i;
+                        co_my.vx = 0;
+                    }
+                }
+
+                // 縦に動く　下へは切り上げて、立っていても1ピクセル沈んで着地を調べる
+                oy = co_my.y;
+                co_my.y += co_my.vy > 0 ? (co_my.vy + 9) / 10 : co_my.vy / 10;
+                f = my_ground_f;
+                my_ground_f = false;
+                if (co_my.y < oy)
+                {
+                    // 天井(18以上)　下から叩いた段 shitakara_cy は着地まで一度だけ
+                    // 40 はアイテムを出し、20 はヘルメットで壊れる
+                    i = fmap.getChipCodePixel(co_my.x + 15, co_my.y, 0);
+                    if (i >= 18)
+                    {
+                        if (shitakara_cy != co_my.y / 32)
+                        {
+                            shitakara_cy = co_my.y / 32;
+                            if (i == 40) pushHatena(co_my.x + 15, co_my.y);
+                            else if (i == 20 && my_helm_f) attackBlock(co_my.x + 15, co_my.y);
+                        }
+                        co_my.y = co_my.y / 32 * 32 + 32;
+                        co_my.vy = 0;
+                    }
+                    i = stopMyYuka(co_my.x, co_my.y, 2);
+                    if (i >= 0)
+                    {
+                        co_my.y = i;
+                        co_my.vy = 0;
+                    }
+                }
+                else
+                {
+                    // 着地　20以上のブロック、坂(18, 19)、上からだけの15とはしごの一番上、床
+                    i = fmap.getChipCodePixel(co_my.x + 15, co_my.y + 31, 0);
+                    j = (co_my.y + 31) / 32 * 32;
+                    if (i >= 20 || ((i == 15 || (i == 10 && fmap.getChipCodePixel(co_my.x + 15, co_my.y - 1, 0) != 10)) && oy + 31 < j))
+                    {
+                        // チップの上に立つ　その段が坂なら続けて坂に乗る
+                        co_my.y = j - 32;
+                        my_ground_f = true;
+                        i = fmap.getChipCodePixel(co_my.x + 15, co_my.y + 31, 0);
+                    }
+                    if (i == 18 || i == 19)
+                    {
+                        // 坂　地面にいたなら坂に沿って下りる
+                        j = getSakaY(co_my.x + 15, co_my.y + 31);
+                        if (j <= co_my.y || f)
+                        {
+                            co_my.y = j;
+                            my_ground_f = true;
+                        }
+                    }
+                    else if (f && !my_ground_f && ((i = fmap.getChipCodePixel(co_my.x + 15, co_my.y + 63, 0)) == 18 || i == 19))
+                    {
+                        // 地面から下の段の坂へ下りる
+                        co_my.y = getSakaY(co_my.x + 15, co_my.y + 63);
+                        my_ground_f = true;
+                    }
+                    i = stopMyYuka(co_my.x, co_my.y, 3);
+                    if (i >= 0 && i >= oy)
+                    {
+                        co_my.y = i;
+                        my_ground_f = true;
+                    }
+                    if (my_ground_f)
+                    {
+                        co_my.vy = 0;
+                        shitakara_cy = -1;
+                        lr_kkyf = false;
+                    }
+                }
+            }
+            if (co_my.vy >= 0) my_djump_kf = true;
+
+            // ドリル　地面の上で下キーを押すと、足元のブロック(20)を掘る
+            if (my_drill_f && my_ground_f && gk.down_f) setAna2(co_my.x + 15, co_my.y + 32);
+            // ファイヤーボール　X キー　j_fire_mkf が2ならまっすぐ飛ぶ弾
+            // 画面に出せるのは1回分、横の火力5倍なら5回分　撃ち方(tokugi_way)の数ずつ撃つ
+            if (my_fire_f && gk.tr2_c == 1)
+            {
+                j = 0;
+                for (i = 0; i < 8; i++) if (co_mym[i].con == 1000 || co_mym[i].con == 1100) j++;
+                if (j <= tokugi_way * (tokugi_fire_h_f ? 4 : 0))
+                {
+                    j = 0;
+                    for (i = 0; i < 8 && j < tokugi_way; i++)
+                    {
+                        if (co_mym[i].con == 0)
+                        {
+                            setMyMissile(tdb.getValueInt("j_fire_mkf") == 2 ? 1100 : 1000, co_my.x, co_my.y, i);
+                            co_mym[i].vy += j == 1 ? -30 : j == 2 ? 30 : 0;
+                            j++;
+                        }
+                    }
+                    gs.playR(23);
+                }
+            }
+            // しっぽ　ファイヤーがない時は X キーで振り、振っている間 attackTail
+            if (my_tail_f && !my_fire_f && gk.tr2_c == 1 && my_tail_c == 0)
+            {
+                my_tail_c = 1;
+                my_tail_yf = true;
+                my_tail_direction = co_my.direction;
+            }
+            if (my_tail_c > 0)
+            {
+                attackTail(co_my.x, co_my.y);
+                my_tail_c++;
+                if (my_tail_c > 12)
+                {
+                    my_tail_c = 0;
+                    my_tail_yf = false;
+                }
+            }
+            // グレネード　C キーで投げて1つ使う
+            if (my_grenade_count > 0 && tr3_c == 1)
+            {
+                for (i = 0; i < 8; i++) if (co_mym[i].con == 0) break;
+                if (i < 8)
+                {
+                    setMyMissile(1500, co_my.x, co_my.y, i);
+                    my_grenade_count--;
+                }
+            }
+
+            // コイン(9)、脱出口(8)、画面の下への落下
+            i = fmap.getChipCodePixel(co_my.x + 15, co_my.y + 15, 0);
+            if (i == 9)
+            {
+                fmap.setChipCodePixel(0, co_my.x + 15, co_my.y + 15, 0);
+                addScore(5);
+                gs.playR(6);
+            }
+            else if (i == 8 && (config_clear_type == 1 || (config_clear_type == 2 && dassyutu_visible)))
+            {
+                stage_cc = 1;
+                gs.playR(2);
+            }
+            if (co_my.y >= miss_y) setMyMiss(0);
+
+            // ザンゾウ　速く上昇している間、記録される分だけ伸ばす（moveZan が縮める）
+            if (co_my.vy <= -130)
+            {
+                zan_f = true;
+                if (zan_kc == 1 && zan_nagasa < 8) zan_nagasa++;
+            }
+
+            // ポーズ　立つ、歩く、ジャンプ、はしご、水中（110 は踏んだポーズのまま、落ち始めると100）
+            if (co_my.con == 110 && co_my.vy >= 0) co_my.con = 100;
+            if (co_my.con == 100)
+            {
+                if (hashigo_f) co_my.chip_code = 104 + co_my.y / 8 % 2;
+                else if (water_f && !my_ground_f) co_my.chip_code = 106 + mizukaki_ac % 2;
+                else if (!my_ground_f) co_my.chip_code = 103;
+                else if (co_my.vx != 0) co_my.chip_code = 101 + gc_2;
+                else co_my.chip_code = 100;
+            }
+            co_my.chip_code_r = co_my.direction;
         }
 
         // 主人公の画面位置補正
@@ -92,15 +486,14 @@ namespace MasaoXNALibrary
             zan_kc++;
             if (zan_kc < 2) return;
             zan_kc = 0;
-            zan_p++;
-            if (zan_p > 15) zan_p = 0;
-
-            // The slot is advanced before it is written, so zan_p always points at the newest
-            // afterimage.
+            // The slot is written before it is advanced, so zan_p is the next slot to write, as
+            // the drawing in makeGameScreen reads it.
             zan_x[zan_p] = co_my.x;
             zan_y[zan_p] = co_my.y;
             zan_chip_code[zan_p] = co_my.chip_code;
             zan_chip_code_r[zan_p] = co_my.chip_code_r;
+            zan_p++;
+            if (zan_p > 15) zan_p = 0;
 
             // The trail only shortens while the player is not rising fast, that is while vy is
             // above -100. Once zan_nagasa reaches 0 the trail stops recording.
