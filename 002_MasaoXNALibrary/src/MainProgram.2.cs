@@ -549,9 +549,8 @@ namespace MasaoXNALibrary
                         this.fmap.map_data[i + 1, j + 10, 0] = d2;
                     }
                     // Layer 1 is copied for every cell, zero included, so it always overwrites
-                    // what initMapdata left in this area. It reads slice 0 of the fourth index,
-                    // not stage - 1.
-                    temp = tdb.mb_map_data[i, j, 1, 0];
+                    // what initMapdata left in this area.
+                    temp = tdb.mb_map_data[i, j, 1, stage - 1];
                     this.fmap.map_data[i + 1, j + 10, 1] = temp;
                 }
             }

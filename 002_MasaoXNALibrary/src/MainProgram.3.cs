@@ -25,6 +25,28 @@ namespace MasaoXNALibrary
             bool f;
 
             tr3_c = gk.tr3_f ? tr3_c + 1 : 0;
+            // 左右キーの二度押しで走る　left_cdc, right_cdc は離してから二度目を受け付ける残りフレーム
+            // 土管やミスの間も数える
+            if (!gk.left_f)
+            {
+                my_run_left_f = false;
+                if (gk.left_cdc > 0) gk.left_cdc--;
+            }
+            else if (gk.left_c == 1)
+            {
+                my_run_left_f = gk.left_cdc > 0;
+                gk.left_cdc = 12;
+            }
+            if (!gk.right_f)
+            {
+                my_run_right_f = false;
+                if (gk.right_cdc > 0) gk.right_cdc--;
+            }
+            else if (gk.right_c == 1)
+            {
+                my_run_right_f = gk.right_cdc > 0;
+                gk.right_cdc = 12;
+            }
             if (co_my.con >= 200)
             {
                 // ミス　c1 が100になるとゲームの流れがミスを終える　220 は跳ね上がって落ちる
@@ -89,28 +111,6 @@ namespace MasaoXNALibrary
             }
             else water_f = false;
 
-            // 左右キーの二度押しで走る　left_cdc, right_cdc は離してから二度目を受け付ける残りフレーム
-            if (!gk.left_f)
-            {
-                my_run_left_f = false;
-                if (gk.left_cdc > 0) gk.left_cdc--;
-            }
-            else if (gk.left_c == 1)
-            {
-                my_run_left_f = gk.left_cdc > 0;
-                gk.left_cdc = 12;
-            }
-            if (!gk.right_f)
-            {
-                my_run_right_f = false;
-                if (gk.right_cdc > 0) gk.right_cdc--;
-            }
-            else if (gk.right_c == 1)
-            {
-                my_run_right_f = gk.right_cdc > 0;
-                gk.right_cdc = 12;
-            }
-
             // はしご(10)　上キーでつかまる　はしごの上では下キーでおりる
             if (!hashigo_f && ((gk.up_f && fmap.getChipCodePixel(co_my.x + 15, co_my.y + 15, 0) == 10)
                 || (gk.down_f && my_ground_f && fmap.getChipCodePixel(co_my.x + 15, co_my.y + 32, 0) == 10)))
@@ -121,7 +121,7 @@ namespace MasaoXNALibrary
                 co_my.vy = 0;
             }
             // 重力
-            if (!hashigo_f) co_my.vy += water_f ? 2 : 10;
+            if (!hashigo_f) co_my.vy += water_f ? 2 : 6;
 
             if (water_f)
             {

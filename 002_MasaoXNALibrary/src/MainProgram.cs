@@ -247,8 +247,8 @@ namespace MasaoXNALibrary
                     moveAna();
                     moveZan();
                     moveMySub();
-                    // ボスの画面ロック
-                    if (slock_con >= 100 && fmap.view_x >= slock_x)
+                    // ボスの画面ロック　一度ロックしたら（110）画面は動かない
+                    if (slock_con >= 110 || (slock_con >= 100 && fmap.view_x >= slock_x))
                     {
                         fmap.view_x = slock_x;
                         fmap.view_y = slock_y;

@@ -17,6 +17,7 @@ namespace MasaoXNALibrary {
         SpriteFont sprite_font_message;
         ChipImageXNA[] ci = new ChipImageXNA[2];
         Texture2D pattern_img;
+        Texture2D mapchip_img;
 
         /// キーボードの状態保存用変数
         KeyboardState keybord_state;
@@ -48,6 +49,8 @@ namespace MasaoXNALibrary {
         public void InitLoad() {
 
             ci[0] = new ChipImageXNA(32, 32, 10, 25, pattern_img, sprite_batch);
+            // The back layer's codes are two hex digits, 00 to ff, so its sheet is 16 x 16 chips.
+            ci[1] = new ChipImageXNA(32, 32, 16, 16, mapchip_img, sprite_batch);
 
             fmap = new FixedMapXNA(182, 50, 2, 32, 32, 8);
             fmap.setViewSize(640, 480);
@@ -64,7 +67,6 @@ namespace MasaoXNALibrary {
             ci[0].makeCutChipImage(20);
 
             fmap.setChipImage(ci[0], 0);
-            // ci[1] is never created in the shown code, so slot 1 of the map gets null.
             fmap.setChipImage(ci[1], 1);
 
             mp = new MainProgram(gk,sb,fmap,tdb,gs);
@@ -325,6 +327,7 @@ namespace MasaoXNALibrary {
             Texture2D haikei2, Texture2D haikei3, Texture2D haikei4) {
 
             pattern_img = pattern;
+            mapchip_img = mapchip;
 
             sb.addListImage(0, title);
             sb.addListImage(1, ending);

@@ -33,11 +33,15 @@ namespace MasaoXNA.Tests
         [Fact]
         public void later_stages_and_the_back_layer_read_their_suffixed_rows()
         {
-            var p = new Play(Play.Page("map0-29-s", "..c", "layer0-29-s", "..0a", "layer_mode", "2"));
+            var p = new Play(Play.Page("map0-29-s", "..c", "layer0-29-s", "..0a", "layer0-29", "..01", "layer_mode", "2", "stage_kaishi", "2", "map0-28-s", ".A"));
             Assert.Equal(3, p.mp.tdb.mb_map_data[2, 29, 0, 1]);
             Assert.Equal(10, p.mp.tdb.mb_map_data[1, 29, 1, 1]);
             Assert.Equal(0, p.mp.tdb.mb_map_data[3, 29, 0, 1]);
             Assert.True(p.mp.fmap.isLayerVisible(1));
+            // Stage 2 shows its own back layer, drawn from a sheet that holds every code to ff.
+            p.start();
+            Assert.Equal(10, p.mp.fmap.map_data[2, 39, 1]);
+            Assert.Equal(256, p.mp.fmap.chip_ci[1].chip_x_count * p.mp.fmap.chip_ci[1].chip_y_count);
             Assert.False(new Play(Play.Page()).mp.fmap.isLayerVisible(1));
         }
 
@@ -164,6 +168,27 @@ namespace MasaoXNA.Tests
             Assert.Equal(p.mp.slock_x, p.mp.fmap.view_x);
             Assert.Equal(p.mp.slock_y, p.mp.fmap.view_y);
             Assert.Equal("bgm_boss", p.mp.gs.bgm_cue_table.Name);
+            // The view stays locked when the player walks back left.
+            p.mp.co_my.x = p.mp.slock_x + 64;
+            p.gk.left_f = true;
+            p.frame(40);
+            p.gk.left_f = false;
+            Assert.Equal(p.mp.slock_x, p.mp.fmap.view_x);
+            // The goal the beaten boss leaves is reached by a running jump from the floor.
+            p.mp.co_boss.hp = 0;
+            p.mp.co_boss.con = 500;
+            p.mp.co_boss.c1 = 31;
+            p.frame();
+            p.gk.right_f = true;
+            p.frame();
+            p.gk.right_f = false;
+            p.frame();
+            p.gk.right_f = true;
+            for (int i = 0; i < 200 && p.mp.co_my.x < p.mp.slock_x + 288 - 200; i++) p.frame();
+            Assert.Equal(80, p.mp.co_my.vx);
+            p.gk.tr1_f = true;
+            p.frame(40);
+            Assert.True(p.mp.stage_cc > 0);
         }
     }
 }

@@ -220,10 +220,14 @@ namespace MasaoXNA.Tests
             until(p, () => p.mp.co_my.con == 130, 30);
             p.gk.right_f = false;
             Assert.Equal(130, p.mp.co_my.con);
-            p.frame(80);
+            until(p, () => p.mp.co_my.con == 100, 80);
             Assert.Equal(100, p.mp.co_my.con);
             Assert.Equal(11 * 32 + 16, p.mp.co_my.x);
             Assert.Equal(1184, p.mp.co_my.y);
+            // The double tap window closed during the trip: one press walks.
+            p.gk.right_f = true;
+            p.frame(20);
+            Assert.Equal(40, p.mp.co_my.vx);
         }
 
         [Fact]

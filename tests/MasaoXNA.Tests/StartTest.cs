@@ -26,6 +26,10 @@ namespace MasaoXNA.Tests
                 Assert.Equal(120, game.frames);
                 Assert.Equal("Masao XNA Windows", game.Window.Title);
                 Assert.Equal(640, game.GraphicsDevice.PresentationParameters.BackBufferWidth);
+                // The mapchip image reaches the back layer's chip sheet.
+                var masao = typeof(Game1).GetField("masao", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game);
+                var ci = (MasaoXNALibrary.ChipImageXNA[])masao.GetType().GetField("ci", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(masao);
+                Assert.Equal(512, ci[1].ai_img.Width);
             }
         }
     }
