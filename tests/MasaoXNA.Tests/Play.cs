@@ -3,6 +3,10 @@ using System.Text;
 using Microsoft.Xna.Framework.Audio;
 using MasaoXNALibrary;
 
+// OpenAL is set up once a process, by whichever of Game1 or AudioEngine comes first; two test
+// classes setting it up at once can both fail, so the classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace MasaoXNA.Tests
 {
     // The game as Game1 joins it (MasaoXNA.SetAudioEngine, InitLoad, SetHTMLText), without a
