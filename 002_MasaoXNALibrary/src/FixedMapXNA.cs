@@ -50,8 +50,7 @@ namespace MasaoXNALibrary
 			map_width = w;
 			map_height = h;
 			layer_count = lc;
-			// At least one layer is kept, but map_data still uses lc, so a layer count under 1
-			// leaves map_data with fewer layers than layer_count.
+			// At least one layer is kept.
 			if( layer_count < 1 ) layer_count = 1;
 			chip_width = cw;
 			chip_height = ch;
@@ -59,12 +58,12 @@ namespace MasaoXNALibrary
 			setViewSize( 512 , 320 ) ;
 			setViewPosition( 0 , 0 );
 
-			map_data = new int[map_width , map_height , lc];
+			map_data = new int[map_width , map_height , layer_count];
 
 			layer_visible = new bool[layer_count];
 			for( int i = 0; i < layer_count; i++ ) layer_visible[i] = true ;
 
-			chip_ci = new ChipImageXNA[lc];
+			chip_ci = new ChipImageXNA[layer_count];
 			for( int i = 0; i < layer_count; i++ ) chip_ci[i] = null ;
 
 			initMapdata();

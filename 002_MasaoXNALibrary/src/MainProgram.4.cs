@@ -1914,15 +1914,13 @@ namespace MasaoXNALibrary{
 													}
 													if(flag2){
 														co_enemy[k].con = 5000;
-														// These repositioning checks index the map with the
-														// enemy's x where a y might be expected. Both adjust
-														// another enemy k directly by snapping its x to the
-														// next tile.
-														if(co_enemy[k].y < co_my.y && co_enemy[k].x % 32 >= 30 && fmap.getChipCodePixel(co_enemy[k].x + 15, co_enemy[k].x + 32, 0) <= 15){//Å»î»èÿÇ©Ç»
+														// These repositioning checks adjust another enemy k
+														// directly by snapping its x to the next tile.
+														if(co_enemy[k].y < co_my.y && co_enemy[k].x % 32 >= 30 && fmap.getChipCodePixel(co_enemy[k].x + 15, co_enemy[k].y + 32, 0) <= 15){//Å»î»èÿÇ©Ç»
 															co_enemy[k].x = (co_enemy[k].x / 32) * 32 + 32;
 															co_enemy[k].con = 5300;
 														}
-														if(co_enemy[k].y < co_my.y && co_enemy[k].x % 32 >= 30 && fmap.getChipCodePixel(co_enemy[k].x + 15, co_enemy[k].x + 31, 0) == 10){//Å»î»èÿÇ©Ç»
+														if(co_enemy[k].y < co_my.y && co_enemy[k].x % 32 >= 30 && fmap.getChipCodePixel(co_enemy[k].x + 15, co_enemy[k].y + 31, 0) == 10){//Å»î»èÿÇ©Ç»
 															co_enemy[k].x = (co_enemy[k].x / 32) * 32 + 32;
 															co_enemy[k].con = 5200;
 														}
@@ -2128,7 +2126,7 @@ namespace MasaoXNALibrary{
 												wk_y = co_enemy[i].y;
 											}else{
 												for(int k = 0; k <= enemy_id_max ; ++ k){
-													if(co_enemy[k].con >= 5000 || co_enemy[k].con == 5100){
+													if(co_enemy[k].con == 5000 || co_enemy[k].con == 5100){
 														if(Math.Abs(co_enemy[k].y - co_enemy[j].y) < 32){//ìØÇ∂çÇÇ≥Ç…É^É}å¸Ç´Ç‚É¿Ç™Ç¢ÇÈÇ»ÇÁëŒè€äOÇ«Ç¡Ç»ÇËÇ≥Çπ
 															bool flag2 = false;
 															for(int m = 0; m <= enemy_id_max ; ++ m){//ï«Ç“Ç¡Çƒåãç\Ç†ÇÈÇ»ÇÁÅAîªíË

@@ -159,9 +159,8 @@ break;
 if(b==true){
 return a;
 }else{
-// This falls back to 1 (right) even though the scan failed on the right; the other branches flip
-// to the opposite side.
-a=1;
+// Right is blocked or unconfirmed, so turn left.
+a=0;
 return a;
 }
 }

@@ -859,10 +859,10 @@ namespace MasaoXNALibrary
             if ((co_boss.con >= 1000) && (co_my.con >= 100) && (co_my.con < 200) && (co_my.x + 15 >= co_boss.x + 4) && (co_my.x + 15 < co_boss.x + 64 - 4) && (co_my.y + 31 >= co_boss.y + 8) && (co_my.y < co_boss.y + 56))
             {
                 f = false;
-                if ((co_boss.c3 == 3) && (co_boss.c4 >= 60)) { f = true; }
+                if ((co_boss.c3 == 3) && (co_boss.c4 >= 50)) { f = true; }
 
                 // A stomp needs the player falling at vy 20 or more and lr_f clear. It is refused
-                // for the c3 == 3 boss while its c4 is 60 or more. Any contact that fails these
+                // for the c3 == 3 boss while it spins (c4 at 50). Any contact that fails these
                 // tests goes to setMyMiss(2) instead.
                 if ((co_my.vy >= 20) && (f == false) && (!lr_f))
                 {
@@ -873,7 +873,7 @@ namespace MasaoXNALibrary
                     co_my.vx = 0; co_my.vy = -140;
                     co_my.chip_code = 109;
 
-                    // Clearing c4 drops the c3 == 3 boss below the 60 mark that blocks stomps and
+                    // Clearing c4 drops the c3 == 3 boss below the 50 mark that blocks stomps and
                     // stops its c5 spin. The 4000 and 4500 states set c4 back to 50 on their first
                     // frame.
                     co_boss.c4 = 0;
@@ -901,7 +901,7 @@ namespace MasaoXNALibrary
                 else
                 {
                     // Any touch that is not a valid stomp, including a landing on the c3 == 3 boss
-                    // while its c4 is 60 or more, costs the player a life.
+                    // while its c4 is 50 or more, costs the player a life.
                     setMyMiss(2);
                 }
             }

@@ -1227,7 +1227,7 @@ namespace MasaoXNALibrary
                 co_enemy[i].init();
             }
             // 自分のミサイル
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < 9; i++)
             {
                 co_mym[i].init();
             }

@@ -95,9 +95,12 @@ namespace MasaoXNA.Tests
             var p = new Play(Play.Stage(ground, "stage_max", "2", "map0-29-s", "bbbbbbbbbb", "map0-28-s", ".A"));
             p.start();
             p.mp.stage_cc = 1;
+            // A shot in the last of the nine slots does not carry over into the next stage.
+            p.mp.setMyMissile(1000, p.mp.co_my.x, p.mp.co_my.y, 8);
             p.frame(100);
             Assert.Equal(2, p.mp.stage);
             Assert.Equal(0, p.mp.stage_cc);
+            Assert.Equal(0, p.mp.co_mym[8].con);
             p.mp.stage_cc = 1;
             p.frame(100);
             Assert.Equal(300, p.mp.ml_mode);
