@@ -31,12 +31,12 @@ namespace MasaoXNALibrary {
             ai_code_rectangle = new Rectangle[x_count * y_count];
 
             for (int a = 0; a < x_count * y_count; a++) {
-                // Here xx is the pixel Y of the row and yy is the pixel X of the column. For
+                // img_y is the pixel Y of the row and img_x is the pixel X of the column. For
                 // example, with 10 columns of 32 pixels, code 23 is row 2 and column 3, at
                 // (96,64).
-                int xx = (a / chip_x_count) * chip_height;
-                int yy = (a % chip_x_count) * chip_width;
-                ai_code_rectangle[a] = new Rectangle(yy, xx, chip_width, chip_height);
+                int img_y = (a / chip_x_count) * chip_height;
+                int img_x = (a % chip_x_count) * chip_width;
+                ai_code_rectangle[a] = new Rectangle(img_x, img_y, chip_width, chip_height);
             }
 
         }
@@ -47,10 +47,10 @@ namespace MasaoXNALibrary {
         /// </summary>
         public void makeCutChipImage(int h_code) {
             ai_cut_code_rectangle = new Rectangle[32];
-            int para_xxx = (h_code / chip_x_count) * chip_height;
-            int para_yyy = (h_code % chip_x_count) * chip_width;
+            int img_y = (h_code / chip_x_count) * chip_height;
+            int img_x = (h_code % chip_x_count) * chip_width;
             for (int a = 0; a <= 31; a++) {
-                ai_cut_code_rectangle[a] = new Rectangle(para_yyy, para_xxx + a, chip_width, chip_height - a);
+                ai_cut_code_rectangle[a] = new Rectangle(img_x, img_y + a, chip_width, chip_height - a);
             }
         }
 

@@ -29,48 +29,48 @@ namespace MasaoXNALibrary
                     // pixel (32, 320), and i = 179, j = 29 gives tile (180, 39) at pixel (5760,
                     // 1248). Layer 0 is chosen per stage with stage - 1, so stage must be at least
                     // 1.
-                    int temp = tdb.mb_map_data[i, j, 0, stage - 1];
+                    int code = tdb.mb_map_data[i, j, 0, stage - 1];
                     // d2 = 0 means "leave the tile as is": only positive codes are written at the
                     // end, so cells that only spawn objects keep whatever initMapdata put there.
                     int d2 = 0;
-                    if (temp >= 1 && temp <= 10)
+                    if (code >= 1 && code <= 10)
                     {
                         // Codes 1 to 10 map to tiles 20 to 29 in order, for example 3 becomes 22.
-                        d2 = temp - 1 + 20;
+                        d2 = code - 1 + 20;
                     }
-                    else if (temp == 11)
+                    else if (code == 11)
                     {
                         d2 = 5;
                     }
-                    else if (temp == 12)
+                    else if (code == 12)
                     {
                         d2 = 6;
                     }
-                    else if (temp == 13)
+                    else if (code == 13)
                     {
                         d2 = 1;
                     }
-                    else if (temp == 14)
+                    else if (code == 14)
                     {
                         d2 = 2;
                     }
-                    else if (temp == 15)
+                    else if (code == 15)
                     {
                         d2 = 3;
                     }
-                    else if (temp == 16)
+                    else if (code == 16)
                     {
                         d2 = 9;
                     }
-                    else if (temp == 17)
+                    else if (code == 17)
                     {
                         d2 = 8;
                     }
-                    else if (temp == 18)
+                    else if (code == 18)
                     {
                         d2 = 7;
                     }
-                    else if (temp == 19)
+                    else if (code == 19)
                     {
                         // Objects are placed in pixel coordinates using the same offset as the
                         // tiles, so they line up with the cell they come from.
@@ -86,11 +86,11 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 20)
+                    else if (code == 20)
                     {
                         d2 = 69;
                     }
-                    else if (temp == 21)
+                    else if (code == 21)
                     {
                         d2 = 40;
                         // Tile 40 marks the block, and the number passed to setHatena picks its
@@ -98,52 +98,52 @@ namespace MasaoXNALibrary
                         // steps of 100.
                         setHatena(1000, i + 1, j + 10);
                     }
-                    else if (temp == 22)
+                    else if (code == 22)
                     {
                         d2 = 40;
                         setHatena(1100, i + 1, j + 10);
                     }
-                    else if (temp == 23)
+                    else if (code == 23)
                     {
                         d2 = 40;
                         setHatena(1200, i + 1, j + 10);
                     }
-                    else if (temp == 24)
+                    else if (code == 24)
                     {
                         d2 = 40;
                         setHatena(1300, i + 1, j + 10);
                     }
-                    else if (temp == 25)
+                    else if (code == 25)
                     {
                         d2 = 40;
                         setHatena(1400, i + 1, j + 10);
                     }
-                    else if (temp == 26)
+                    else if (code == 26)
                     {
                         d2 = 40;
                         setHatena(1500, i + 1, j + 10);
                     }
-                    else if (temp == 27)
+                    else if (code == 27)
                     {
                         d2 = 40;
                         setHatena(1600, i + 1, j + 10);
                     }
-                    else if (temp == 28)
+                    else if (code == 28)
                     {
                         d2 = 40;
                         setHatena(1700, i + 1, j + 10);
                     }
-                    else if (temp == 29)
+                    else if (code == 29)
                     {
                         d2 = 40;
                         setHatena(1800, i + 1, j + 10);
                     }
-                    else if (temp == 30)
+                    else if (code == 30)
                     {
                         d2 = 40;
                         setHatena(1900, i + 1, j + 10);
                     }
-                    else if (temp == 31)
+                    else if (code == 31)
                     {
                         // When kinoko_1up_skf is false, code 31 yields plain tile 41 and no
                         // setHatena entry.
@@ -157,7 +157,7 @@ namespace MasaoXNALibrary
                             d2 = 41;
                         }
                     }
-                    else if (temp == 32)
+                    else if (code == 32)
                     {
                         // ugokuyuka1_type values 2 to 7 choose the platform kind. Any other value,
                         // including 0 or 1, falls back to 1100.
@@ -195,7 +195,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 33)
+                    else if (code == 33)
                     {
                         // This branch follows the same rule for the second platform setting, with
                         // 1200 as the fallback.
@@ -233,32 +233,32 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 34)
+                    else if (code == 34)
                     {
                         // Only this fallback places two platforms, 1210 and 1220, on the same
                         // spot.
-                        int num = tdb.getValueInt("ugokuyuka3_type");
-                        if (num == 2)
+                        int d4 = tdb.getValueInt("ugokuyuka3_type");
+                        if (d4 == 2)
                         {
                             setYuka(1300, i * 32 + 32, j * 32 + 320);
                         }
-                        else if (num == 3)
+                        else if (d4 == 3)
                         {
                             setYuka(1310, i * 32 + 32, j * 32 + 320);
                         }
-                        else if (num == 4)
+                        else if (d4 == 4)
                         {
                             setYuka(1400, i * 32 + 32, j * 32 + 320);
                         }
-                        else if (num == 5)
+                        else if (d4 == 5)
                         {
                             setYuka(1401, i * 32 + 32, j * 32 + 320);
                         }
-                        else if (num == 6)
+                        else if (d4 == 6)
                         {
                             setYuka(1500, i * 32 + 32, j * 32 + 320);
                         }
-                        else if (num == 7)
+                        else if (d4 == 7)
                         {
                             setYuka(1600, i * 32 + 32, j * 32 + 320);
                         }
@@ -272,7 +272,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 35)
+                    else if (code == 35)
                     {
                         setYuka(1000, i * 32 + 32, j * 32 + 320);
                         if (fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -280,36 +280,36 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 36)
+                    else if (code == 36)
                     {
                         // Codes 36 to 39 place a platform and never change the tile, so no
                         // neighbour check happens here.
                         setYuka(700, i * 32 + 32, j * 32 + 320);
                     }
-                    else if (temp == 37)
+                    else if (code == 37)
                     {
                         setYuka(710, i * 32 + 32, j * 32 + 320);
                     }
-                    else if (temp == 38)
+                    else if (code == 38)
                     {
                         setYuka(720, i * 32 + 32, j * 32 + 320);
                     }
-                    else if (temp == 39)
+                    else if (code == 39)
                     {
                         setYuka(730, i * 32 + 32, j * 32 + 320);
                     }
-                    else if (temp == 40)
+                    else if (code == 40)
                     {
                         // Codes 40 and 41 place a platform and also always set tile 50.
                         setYuka(800, i * 32 + 32, j * 32 + 320);
                         d2 = 50;
                     }
-                    else if (temp == 41)
+                    else if (code == 41)
                     {
                         setYuka(810, i * 32 + 32, j * 32 + 320);
                         d2 = 50;
                     }
-                    else if (temp == 42)
+                    else if (code == 42)
                     {
                         setYuka(600, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -317,7 +317,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 43)
+                    else if (code == 43)
                     {
                         setYuka(610, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -325,7 +325,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 44)
+                    else if (code == 44)
                     {
                         setYuka(620, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -333,7 +333,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 45)
+                    else if (code == 45)
                     {
                         setYuka(630, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -341,15 +341,15 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 46)
+                    else if (code == 46)
                     {
                         d2 = 15;
                     }
-                    else if (temp == 47)
+                    else if (code == 47)
                     {
                         d2 = 10;
                     }
-                    else if (temp == 48)
+                    else if (code == 48)
                     {
                         // This is the player start. If several cells hold code 48, the last one in
                         // scan order wins (rows top to bottom, then left to right within a row).
@@ -357,7 +357,7 @@ namespace MasaoXNALibrary
                         this.co_my.x = i * 32 + 32;
                         this.co_my.y = j * 32 + 320;
                     }
-                    else if (temp == 49)
+                    else if (code == 49)
                     {
                         setEnemy(1000, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -365,7 +365,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 50)
+                    else if (code == 50)
                     {
                         setEnemy(1100, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -373,7 +373,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 51)
+                    else if (code == 51)
                     {
                         // Three enemies, 1100, 1101 and 1102, are placed at the same pixel.
                         setEnemy(1100, i * 32 + 32, j * 32 + 320);
@@ -384,7 +384,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 52)
+                    else if (code == 52)
                     {
                         setEnemy(1200, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -392,7 +392,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 53)
+                    else if (code == 53)
                     {
                         setEnemy(1300, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -400,7 +400,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 54)
+                    else if (code == 54)
                     {
                         // This code also stacks three enemies, 1300, 1301 and 1302, on one cell.
                         setEnemy(1300, i * 32 + 32, j * 32 + 320);
@@ -411,7 +411,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 55)
+                    else if (code == 55)
                     {
                         setEnemy(1400, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -419,7 +419,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 56)
+                    else if (code == 56)
                     {
                         setEnemy(1500, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -427,7 +427,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 57)
+                    else if (code == 57)
                     {
                         setEnemy(1600, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -435,7 +435,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 58)
+                    else if (code == 58)
                     {
                         setEnemy(1700, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -443,7 +443,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 59)
+                    else if (code == 59)
                     {
                         // Only a yachamo_kf value of exactly 2 selects 1810; every other value
                         // gives 1800.
@@ -460,7 +460,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 60)
+                    else if (code == 60)
                     {
                         setEnemy(1900, i * 32 + 32, j * 32 + 320);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -468,7 +468,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 61)
+                    else if (code == 61)
                     {
                         // Bosses are placed one tile (32 pixels) above the cell, unlike enemies.
                         this.setBoss(1, i * 32 + 32, j * 32 + 320 - 32);
@@ -477,7 +477,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 62)
+                    else if (code == 62)
                     {
                         this.setBoss(2, i * 32 + 32, j * 32 + 320 - 32);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -485,7 +485,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 63)
+                    else if (code == 63)
                     {
                         this.setBoss(3, i * 32 + 32, j * 32 + 320 - 32);
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -493,24 +493,24 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 64)
+                    else if (code == 64)
                     {
                         // Code 64 forces tile 4 with no object, and so it starts or continues a
                         // run picked up by the neighbour checks to its right.
                         d2 = 4;
                     }
-                    else if (temp == 65)
+                    else if (code == 65)
                     {
                         // Codes 65 and 66 always set tile 4, whatever the neighbour holds.
                         setEnemy(3000, i * 32 + 32, j * 32 + 320);
                         d2 = 4;
                     }
-                    else if (temp == 66)
+                    else if (code == 66)
                     {
                         setEnemy(3100, i * 32 + 32, j * 32 + 320);
                         d2 = 4;
                     }
-                    else if (temp == 67)
+                    else if (code == 67)
                     {
                         this.setEnemy(2000, i * 32 + 32, j * 32 + 320);
                         if (fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -518,15 +518,15 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 68)
+                    else if (code == 68)
                     {
                         d2 = 18;
                     }
-                    else if (temp == 69)
+                    else if (code == 69)
                     {
                         d2 = 19;
                     }
-                    else if (temp == 70)
+                    else if (code == 70)
                     {
                         this.setEnemy(5000, i * 32 + 32, j * 32 + 320);
                         if (fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -534,7 +534,7 @@ namespace MasaoXNALibrary
                             d2 = 4;
                         }
                     }
-                    else if (temp == 71)
+                    else if (code == 71)
                     {
                         // Code 71 places nothing and only continues a run of 4 from the left.
                         if (this.fmap.map_data[i + 1 - 1, j + 10, 0] == 4)
@@ -550,8 +550,7 @@ namespace MasaoXNALibrary
                     }
                     // Layer 1 is copied for every cell, zero included, so it always overwrites
                     // what initMapdata left in this area.
-                    temp = tdb.mb_map_data[i, j, 1, stage - 1];
-                    this.fmap.map_data[i + 1, j + 10, 1] = temp;
+                    this.fmap.map_data[i + 1, j + 10, 1] = tdb.mb_map_data[i, j, 1, stage - 1];
                 }
             }
             // The border is drawn after the layout so that tile 21 wins on every edge cell, even

@@ -1611,23 +1611,23 @@ namespace MasaoXNALibrary{
 					// Route decisions are made only when x is exactly on a tile boundary. With 2
 					// px steps this requires walking to start on an even x.
 					if(wk_x % 32 == 0){
-						bool flag = false;
+						bool ana_occupied_f = false;
 						for(int j = 0 ; j <= enemy_id_max ; ++ j) {
 							if(j != i){
-								// flag means another enemy is already in a hole (6000 sinking or
+								// ana_occupied_f means another enemy is already in a hole (6000 sinking or
 								// 6100 held) at this column just below. This enemy then neither
 								// falls into the hole nor drops.
 								if(co_enemy[j].con == 6000 && co_enemy[j].x == wk_x && co_enemy[j].y >= wk_y && co_enemy[j].y <= wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 								if(co_enemy[j].con == 6100 && co_enemy[j].x == wk_x && co_enemy[j].y == wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 							}
 						}
-						if(!flag){
+						if(!ana_occupied_f){
 							for(int j = 0 ; j < 20; ++ j){//é¸ó†âÆÇÃîÕàÕÇ»ÇÁÅAÉgÉâÉbÉvâ∫é~Ç‹ÇË
 								// This looks for an open hole (ana_con 100) directly below the
 								// enemy's tile. ana_y is the hole's row, so the enemy must stand
@@ -1653,13 +1653,13 @@ namespace MasaoXNALibrary{
 							}
 						}
 						else if(co_my.y >= wk_y + 32){
-							if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 18 && !flag){
+							if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 18 && !ana_occupied_f){
 								co.con = 5300;
 							}
 						}
 						// With nothing under the feet and no ladder, the enemy drops (5300). A
 						// blocking enemy in a hole prevents this.
-						if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 9 && fmap.getChipCodePixel(wk_x + 15, wk_y + 31, 0) != 10 && !flag){ //Ç†Ç‹Ç¶
+						if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 9 && fmap.getChipCodePixel(wk_x + 15, wk_y + 31, 0) != 10 && !ana_occupied_f){ //Ç†Ç‹Ç¶
 							co.con = 5300;
 						}
 						if(co.con == 5000){//ç∂å¸Ç´Ç·ÇÒ
@@ -1682,18 +1682,18 @@ namespace MasaoXNALibrary{
 												j != i && Math.Abs(co_enemy[j].x - (wk_x + 32)) <= 2 && Math.Abs(co_enemy[j].y - wk_y) < 32){
 											for(int k = 0; k <= enemy_id_max ; ++ k){
 												if(co_enemy[k].con == 5000 && Math.Abs(co_enemy[k].y - wk_y) < 32){//éžóéåìxÇÃèÍè„Ç…Ç†ÇÈÇ»ÇÁÅAç∂Ç…Ç‡çsÇ≠ÅI
-													bool flag2 = false;
+													bool neighbour_f = false;
 													for(int m = 0; m <= enemy_id_max ; ++ m){//ï«Ç“Ç¡Çƒåãç\Ç†ÇÈÇ»ÇÁÅAîªíË
 														if(m != k){
 															if(co_enemy[m].con == 5000 || co_enemy[m].con == 5100){
 																if(Math.Abs(co_enemy[m].y - co_enemy[k].y) < 32 && Math.Abs(co_enemy[m].x - co_enemy[k].x) <= 34){
-																	flag2 = true;
+																	neighbour_f = true;
 																	break;
 																}
 															}
 														}
 													}
-													if(flag2){
+													if(neighbour_f){
 														co_enemy[k].con = 5100;
 													}
 												}
@@ -1805,18 +1805,18 @@ namespace MasaoXNALibrary{
 										}
 										for(int k = 0; k <= enemy_id_max ; ++ k){
 											if(co_enemy[k].con == 5000 && Math.Abs(co_enemy[k].y - wk_y) < 32){//íÜâõåìxÇÃèÍè„Ç…Ç†ÇÈÇ»ÇÁÅA
-												bool flag2 = false;
+												bool neighbour_f = false;
 												for(int m = 0; m <= enemy_id_max ; ++ m){//ï«Ç“Ç¡Çƒåãç\Ç†ÇÈÇ»ÇÁÅAîªíË
 													if(m != k){
 														if(co_enemy[m].con == 5000 || co_enemy[m].con == 5100){
 															if(Math.Abs(co_enemy[m].y - co_enemy[k].y) < 32 && Math.Abs(co_enemy[m].x - co_enemy[k].x) <= 34){
-																flag2 = true;
+																neighbour_f = true;
 																break;
 															}
 														}
 													}
 												}
-												if(flag2){
+												if(neighbour_f){
 													co_enemy[k].con = 5100;
 												}
 											}
@@ -1847,20 +1847,20 @@ namespace MasaoXNALibrary{
 						}
 					}
 					if(wk_x % 32 == 0){
-						bool flag = false;
+						bool ana_occupied_f = false;
 						for(int j = 0 ; j <= enemy_id_max ; ++ j) {
 							if(j != i){
 								if(co_enemy[j].con == 6000 && co_enemy[j].x == wk_x && co_enemy[j].y >= wk_y && co_enemy[j].y <= wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 								if(co_enemy[j].con == 6100 && co_enemy[j].x == wk_x && co_enemy[j].y == wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 							}
 						}
-						if(!flag){
+						if(!ana_occupied_f){
 							for(int j = 0 ; j < 20; ++ j){//é¸ó†âÆÇÃîÕàÕÇ»ÇÁÅAÉgÉâÉbÉvâ∫é~Ç‹ÇË
 								if(ana_con[j] == 100 && ana_x[j] == wk_x / 32 && ana_y[j] - 1 == wk_y / 32){
 									co.con = 6000;
@@ -1878,11 +1878,11 @@ namespace MasaoXNALibrary{
 							}
 						}
 						else if((co_my.y + 15) / 32 > (wk_y + 15) / 32){//é©ï™ÇÊÇËè„Ç…, åÎâΩÇÁÇÌÇPÇﬂÇáÉ^Ç§Ç©ÇÁë±çsÇÃÇ‹Ç‹
-							if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 18 && !flag){
+							if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 18 && !ana_occupied_f){
 								co.con = 5300;
 							}
 						}
-						if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 9 && fmap.getChipCodePixel(wk_x + 15, wk_y + 31, 0) != 10 && !flag){ //Ç†Ç‹Ç¶
+						if(fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0) <= 9 && fmap.getChipCodePixel(wk_x + 15, wk_y + 31, 0) != 10 && !ana_occupied_f){ //Ç†Ç‹Ç¶
 							co.con = 5300;
 						}
 						if(co.con == 5100){//âEå¸Ç´Ç·ÇÒ
@@ -1901,18 +1901,18 @@ namespace MasaoXNALibrary{
 												j != i && Math.Abs(co_enemy[j].x - (wk_x - 32)) <= 2 && Math.Abs(co_enemy[j].y - wk_y) < 32){
 											for(int k = 0; k <= enemy_id_max ; ++ k){
 												if(co_enemy[k].con == 5100 && Math.Abs(co_enemy[k].y - wk_y) < 32){//äÆâìxÇÃèÍè„Ç…Ç†ÇÈÇ»ÇÁÅA
-													bool flag2 = false;
+													bool neighbour_f = false;
 													for(int m = 0; m <= enemy_id_max ; ++ m){//ï«Ç“Ç¡Çƒåãç\Ç†ÇÈÇ»ÇÁÅAîªíË
 														if(m != k){
 															if(co_enemy[m].con == 5000 || co_enemy[m].con == 5100){
 																if(Math.Abs(co_enemy[m].y - co_enemy[k].y) < 32 && Math.Abs(co_enemy[m].x - co_enemy[k].x) <= 34){
-																	flag2 = true;
+																	neighbour_f = true;
 																	break;
 																}
 															}
 														}
 													}
-													if(flag2){
+													if(neighbour_f){
 														co_enemy[k].con = 5000;
 														// These repositioning checks adjust another enemy k
 														// directly by snapping its x to the next tile.
@@ -2128,18 +2128,18 @@ namespace MasaoXNALibrary{
 												for(int k = 0; k <= enemy_id_max ; ++ k){
 													if(co_enemy[k].con == 5000 || co_enemy[k].con == 5100){
 														if(Math.Abs(co_enemy[k].y - co_enemy[j].y) < 32){//ìØÇ∂çÇÇ≥Ç…É^É}å¸Ç´Ç‚É¿Ç™Ç¢ÇÈÇ»ÇÁëŒè€äOÇ«Ç¡Ç»ÇËÇ≥Çπ
-															bool flag2 = false;
+															bool neighbour_f = false;
 															for(int m = 0; m <= enemy_id_max ; ++ m){//ï«Ç“Ç¡Çƒåãç\Ç†ÇÈÇ»ÇÁÅAîªíË
 																if(m != k){
 																	if(co_enemy[m].con == 5000 || co_enemy[m].con == 5100){
 																		if(Math.Abs(co_enemy[k].y - co_enemy[m].y) < 32 && Math.Abs(co_enemy[m].x - co_enemy[k].x) <= 34){
-																			flag2 = true;
+																			neighbour_f = true;
 																			break;
 																		}
 																	}
 																}
 															}
-															if(flag2){
+															if(neighbour_f){
 																co_enemy[k].x = ((co_enemy[k].x + 15) / 32 ) * 32;
 															}
 														}
@@ -2212,20 +2212,20 @@ namespace MasaoXNALibrary{
 						}
 					}
 					if(wk_y % 32 == 0){
-						bool flag = false;
+						bool ana_occupied_f = false;
 						for(int j = 0 ; j <= enemy_id_max ; ++ j) {
 							if(j != i){
 								if(co_enemy[j].con == 6000 && co_enemy[j].x == wk_x && co_enemy[j].y >= wk_y && co_enemy[j].y <= wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 								if(co_enemy[j].con == 6100 && co_enemy[j].x == wk_x && co_enemy[j].y == wk_y + 32){
-									flag = true;
+									ana_occupied_f = true;
 									break;
 								}
 							}
 						}
-						if(!flag){
+						if(!ana_occupied_f){
 							for(int j = 0 ; j < 20; ++ j){//é¸ó†âÆÇÃîÕàÕÇ»ÇÁÅAÉgÉâÉbÉvâ∫é~Ç‹ÇË
 								if(ana_con[j] == 100 && ana_x[j] == wk_x / 32 && ana_y[j] - 1 == wk_y / 32){
 									co.con = 6000;
@@ -2275,7 +2275,7 @@ namespace MasaoXNALibrary{
 						// an enemy in a hole, always starts walking.
 						if(co.con == 5300){
 							wk = fmap.getChipCodePixel(wk_x + 15, wk_y + 32, 0);
-							if(wk >= 20 || flag ){
+							if(wk >= 20 || ana_occupied_f ){
 								//à⁄ìÆå¸Ç´åàì_
 								wk = checkHCourse(wk_x, wk_y); //çºÇéøÇ∑
 								if(wk == 0){//éÂÇ…ç∂Ç…êiÇﬁ

@@ -184,7 +184,7 @@ namespace MasaoXNALibrary
         // メインループ　1フレームに1回呼ばれる
         public void mainLoop()
         {
-            int i;
+            int moji_size;
             string st;
 
             // キーを押し続けているフレーム数　1なら押した直後
@@ -270,14 +270,14 @@ namespace MasaoXNALibrary
                     fmap_draw_f = true;
                     makeGameScreen();
                     // スコア等の表示
-                    i = tdb.getValueInt("moji_size");
+                    moji_size = tdb.getValueInt("moji_size");
                     st = tdb.getValue("moji_score") + " " + score + "  " + tdb.getValue("moji_highscore") + " " + highscore;
                     if (my_time >= 0) st += "  " + tdb.getValue("moji_time") + " " + my_time / 60;
-                    sb.drawString(st + "  " + tdb.getValue("moji_left") + " " + my_left, 40, 16, i, config_scorecolor);
+                    sb.drawString(st + "  " + tdb.getValue("moji_left") + " " + my_left, 40, 16, moji_size, config_scorecolor);
                     st = "";
                     if (jet_fuel > 0) st += tdb.getValue("moji_jet") + " " + jet_fuel + "  ";
                     if (my_grenade_count > 0) st += tdb.getValue("moji_grenade") + " " + my_grenade_count;
-                    if (st != "") sb.drawString(st, 40, 40, i, config_scorecolor);
+                    if (st != "") sb.drawString(st, 40, 40, moji_size, config_scorecolor);
                 }
             }
             else if (ml_mode == 0 && (gk.tr1_c == 1 || gk.s_f))
@@ -718,13 +718,13 @@ namespace MasaoXNALibrary
             // 敵
             for (i = 0; i <= enemy_id_max; i++)
             {
-                CharacterObject co_enemy;
-                co_enemy = this.co_enemy[i];
-                if (co_enemy.con >= 500 && co_enemy.x - dx_code > -64
-                    && co_enemy.x - dx_code < system_screen_width + 32)
+                CharacterObject co;
+                co = co_enemy[i];
+                if (co.con >= 500 && co.x - dx_code > -64
+                    && co.x - dx_code < system_screen_width + 32)
                 {
-                    sb.drawChipImage(co_enemy.chip_code,
-                        co_enemy.x - dx_code, co_enemy.y - dy_code, co_enemy.chip_code_r);
+                    sb.drawChipImage(co.chip_code,
+                        co.x - dx_code, co.y - dy_code, co.chip_code_r);
                 }
             }
 

@@ -51,14 +51,14 @@ namespace MasaoXNALibrary {
 			int waku;
 			string st1name;
 			string stype = "";
-			string sservemode = "";
+			string slayer = "";
 			int py, sanko, ii;
 
 			for (ii = 1; ii <= 60; ii++) {
 				stype = stype + ".";
-				// Each pass adds two dots, so after 60 passes sservemode holds 120 dots. That is
+				// Each pass adds two dots, so after 60 passes slayer holds 120 dots. That is
 				// the default width of every layer row.
-				sservemode = sservemode + "..";
+				slayer = slayer + "..";
 			}
 
 			waku = 0;
@@ -114,7 +114,7 @@ namespace MasaoXNALibrary {
 					param_name[waku] = st1name;
 					// Layer rows default to 120 characters, which is two characters per cell
 					// compared with the single-character map rows.
-					param_value[waku] = sservemode;
+					param_value[waku] = slayer;
 					waku++;
 				}
 			}
