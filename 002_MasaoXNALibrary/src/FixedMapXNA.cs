@@ -174,8 +174,6 @@ namespace MasaoXNALibrary
 
 		public void drawMap( int zh_x , int zh_y )
 		{
-			Point p = new Point( 0 , 0 );
-			Point up = new Point( 0 , 0 );
 			int x, y, c, line_chip_max;
 			
 			int ox = view_x / chip_width;

@@ -648,16 +648,14 @@ namespace MasaoXNALibrary
                 // Slope 18 rises toward the right: the surface y falls as x grows within the tile.
                 // Example: n=5, x offset 0 gives 32+128=160, and offset 31 gives 129, so the
                 // surface sits inside tile row n-1's span.
-                x = 32 - x + (n - 1) * 32;
-                return x;
+                return 32 - x + (n - 1) * 32;
             }
             else if (f == 19)
             {
                 int x = ashimoto_x - w * 32;
                 // Slope 19 is the mirror of 18: the surface y grows with the x offset. Example:
                 // n=5, offset 0 gives 1+128=129, and offset 31 gives 160.
-                x = x + 1 + (n * 32 - 32);
-                return x;
+                return x + 1 + (n * 32 - 32);
             }
             else if (f >= 20) return n * 32 - 32;
             else return n * 32;

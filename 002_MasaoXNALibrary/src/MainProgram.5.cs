@@ -399,7 +399,7 @@ break;
 }
 
 public void moveEnemyMissile(){
-int i,cc,di,abdi;
+int i,di,abdi;
 for(i=0; i<80; i++){
 if(co_em[i].con!=0){
 CharacterObject co=co_em[i];
@@ -476,8 +476,7 @@ co.chip_code_r=1;
 
 co.kx+=co.vx; co.ky+=co.vy;
 co.x=co.kx/10; co.y=co.ky/10;
-cc=fmap.getChipCodePixel(co.x+15,co.y+15,0);
-if(cc>=20){
+if(fmap.getChipCodePixel(co.x+15,co.y+15,0)>=20){
 co.con=0;
 }else
 if(tdb.getValueInt("dengeki_mkf")!=2 && isWater(co.x+15,co.y+15)==true){
@@ -743,12 +742,10 @@ break;
 
 /*おかし*/
 case 5000:
-int tc;
 co.chip_code=42;
 co.chip_code_r=0;
 
-tc=co.c3;
-switch(tc){
+switch(co.c3){
 case 1100:
 co.chip_code=43;
 break;

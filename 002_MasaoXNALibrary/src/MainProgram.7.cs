@@ -404,41 +404,41 @@ namespace MasaoXNALibrary
                         // same lines. Only the first ring of each triple plays a sound.
                         if ((co_boss.c1 == 1) || (co_boss.c1 == 251) || (co_boss.c1 == 501))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.2616666754086812) * (double)14), (int)(Math.Sin(0.2616666754086812) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.0466667016347249) * (double)14), (int)(Math.Sin(1.0466667016347249) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.8316667278607686) * (double)14), (int)(Math.Sin(1.8316667278607686) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.6166667540868125) * (double)14), (int)(Math.Sin(2.6166667540868125) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.2616666754086812) * 14), (int)(Math.Sin(0.2616666754086812) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.0466667016347249) * 14), (int)(Math.Sin(1.0466667016347249) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.8316667278607686) * 14), (int)(Math.Sin(1.8316667278607686) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.6166667540868125) * 14), (int)(Math.Sin(2.6166667540868125) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.401666780312856) * (double)14), (int)(Math.Sin(3.401666780312856) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.186666806538899) * (double)14), (int)(Math.Sin(4.186666806538899) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.971666832764943) * (double)14), (int)(Math.Sin(4.971666832764943) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.756666858990987) * (double)14), (int)(Math.Sin(5.756666858990987) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.401666780312856) * 14), (int)(Math.Sin(3.401666780312856) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.186666806538899) * 14), (int)(Math.Sin(4.186666806538899) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.971666832764943) * 14), (int)(Math.Sin(4.971666832764943) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.756666858990987) * 14), (int)(Math.Sin(5.756666858990987) * 14));
 
                             gs.playR(18);
                         }
                         else if ((co_boss.c1 == 41) || (co_boss.c1 == 291) || (co_boss.c1 == 541))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.5233333508173624) * (double)14), (int)(Math.Sin(0.5233333508173624) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.3083333770434062) * (double)14), (int)(Math.Sin(1.3083333770434062) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.0933334032694497) * (double)14), (int)(Math.Sin(2.0933334032694497) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.8783334294954934) * (double)14), (int)(Math.Sin(2.8783334294954934) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.5233333508173624) * 14), (int)(Math.Sin(0.5233333508173624) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.3083333770434062) * 14), (int)(Math.Sin(1.3083333770434062) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.0933334032694497) * 14), (int)(Math.Sin(2.0933334032694497) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.8783334294954934) * 14), (int)(Math.Sin(2.8783334294954934) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.663333455721537) * (double)14), (int)(Math.Sin(3.663333455721537) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.448333481947581) * (double)14), (int)(Math.Sin(4.448333481947581) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.233333508173625) * (double)14), (int)(Math.Sin(5.233333508173625) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(6.018333534399669) * (double)14), (int)(Math.Sin(6.018333534399669) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.663333455721537) * 14), (int)(Math.Sin(3.663333455721537) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.448333481947581) * 14), (int)(Math.Sin(4.448333481947581) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.233333508173625) * 14), (int)(Math.Sin(5.233333508173625) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(6.018333534399669) * 14), (int)(Math.Sin(6.018333534399669) * 14));
                         }
                         else if ((co_boss.c1 == 81) || (co_boss.c1 == 331) || (co_boss.c1 == 581))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.0) * (double)14), (int)(Math.Sin(0.0) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.7850000262260437) * (double)14), (int)(Math.Sin(0.7850000262260437) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.5700000524520874) * (double)14), (int)(Math.Sin(1.5700000524520874) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.355000078678131) * (double)14), (int)(Math.Sin(2.355000078678131) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.0) * 14), (int)(Math.Sin(0.0) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.7850000262260437) * 14), (int)(Math.Sin(0.7850000262260437) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.5700000524520874) * 14), (int)(Math.Sin(1.5700000524520874) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.355000078678131) * 14), (int)(Math.Sin(2.355000078678131) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.140000104904175) * (double)14), (int)(Math.Sin(3.140000104904175) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.9250001311302185) * (double)14), (int)(Math.Sin(3.9250001311302185) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.710000157356262) * (double)14), (int)(Math.Sin(4.710000157356262) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.495000183582306) * (double)14), (int)(Math.Sin(5.495000183582306) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.140000104904175) * 14), (int)(Math.Sin(3.140000104904175) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.9250001311302185) * 14), (int)(Math.Sin(3.9250001311302185) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.710000157356262) * 14), (int)(Math.Sin(4.710000157356262) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.495000183582306) * 14), (int)(Math.Sin(5.495000183582306) * 14));
                         }
                         // c1 wraps at 1000, so after the ring at 581 the boss is silent until
                         // frame 1001, which is c1 = 1 again.
@@ -480,41 +480,41 @@ namespace MasaoXNALibrary
                         co_boss.c1++;
                         if ((co_boss.c1 == 1) || (co_boss.c1 == 251) || (co_boss.c1 == 501))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.5233333508173624) * (double)14), (int)(Math.Sin(0.5233333508173624) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.3083333770434062) * (double)14), (int)(Math.Sin(1.3083333770434062) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.0933334032694497) * (double)14), (int)(Math.Sin(2.0933334032694497) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.8783334294954934) * (double)14), (int)(Math.Sin(2.8783334294954934) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.5233333508173624) * 14), (int)(Math.Sin(0.5233333508173624) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.3083333770434062) * 14), (int)(Math.Sin(1.3083333770434062) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.0933334032694497) * 14), (int)(Math.Sin(2.0933334032694497) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.8783334294954934) * 14), (int)(Math.Sin(2.8783334294954934) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.663333455721537) * (double)14), (int)(Math.Sin(3.663333455721537) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.448333481947581) * (double)14), (int)(Math.Sin(4.448333481947581) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.233333508173625) * (double)14), (int)(Math.Sin(5.233333508173625) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(6.018333534399669) * (double)14), (int)(Math.Sin(6.018333534399669) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.663333455721537) * 14), (int)(Math.Sin(3.663333455721537) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.448333481947581) * 14), (int)(Math.Sin(4.448333481947581) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.233333508173625) * 14), (int)(Math.Sin(5.233333508173625) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(6.018333534399669) * 14), (int)(Math.Sin(6.018333534399669) * 14));
 
                             gs.playR(18);
                         }
                         else if ((co_boss.c1 == 41) || (co_boss.c1 == 291) || (co_boss.c1 == 541))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.2616666754086812) * (double)14), (int)(Math.Sin(0.2616666754086812) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.0466667016347249) * (double)14), (int)(Math.Sin(1.0466667016347249) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.8316667278607686) * (double)14), (int)(Math.Sin(1.8316667278607686) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.6166667540868125) * (double)14), (int)(Math.Sin(2.6166667540868125) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.2616666754086812) * 14), (int)(Math.Sin(0.2616666754086812) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.0466667016347249) * 14), (int)(Math.Sin(1.0466667016347249) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.8316667278607686) * 14), (int)(Math.Sin(1.8316667278607686) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.6166667540868125) * 14), (int)(Math.Sin(2.6166667540868125) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.401666780312856) * (double)14), (int)(Math.Sin(3.401666780312856) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.186666806538899) * (double)14), (int)(Math.Sin(4.186666806538899) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.971666832764943) * (double)14), (int)(Math.Sin(4.971666832764943) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.756666858990987) * (double)14), (int)(Math.Sin(5.756666858990987) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.401666780312856) * 14), (int)(Math.Sin(3.401666780312856) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.186666806538899) * 14), (int)(Math.Sin(4.186666806538899) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.971666832764943) * 14), (int)(Math.Sin(4.971666832764943) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.756666858990987) * 14), (int)(Math.Sin(5.756666858990987) * 14));
                         }
                         else if ((co_boss.c1 == 81) || (co_boss.c1 == 331) || (co_boss.c1 == 581))
                         {
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.0) * (double)14), (int)(Math.Sin(0.0) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.7850000262260437) * (double)14), (int)(Math.Sin(0.7850000262260437) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.5700000524520874) * (double)14), (int)(Math.Sin(1.5700000524520874) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.355000078678131) * (double)14), (int)(Math.Sin(2.355000078678131) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.0) * 14), (int)(Math.Sin(0.0) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(0.7850000262260437) * 14), (int)(Math.Sin(0.7850000262260437) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(1.5700000524520874) * 14), (int)(Math.Sin(1.5700000524520874) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(2.355000078678131) * 14), (int)(Math.Sin(2.355000078678131) * 14));
 
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.140000104904175) * (double)14), (int)(Math.Sin(3.140000104904175) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.9250001311302185) * (double)14), (int)(Math.Sin(3.9250001311302185) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.710000157356262) * (double)14), (int)(Math.Sin(4.710000157356262) * (double)14));
-                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.495000183582306) * (double)14), (int)(Math.Sin(5.495000183582306) * (double)14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.140000104904175) * 14), (int)(Math.Sin(3.140000104904175) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(3.9250001311302185) * 14), (int)(Math.Sin(3.9250001311302185) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(4.710000157356262) * 14), (int)(Math.Sin(4.710000157356262) * 14));
+                            setEnemyMissile(1510, co_boss.x + 16, co_boss.y + 16, (int)(Math.Cos(5.495000183582306) * 14), (int)(Math.Sin(5.495000183582306) * 14));
                         }
                         if (co_boss.c1 >= 1000) { co_boss.c1 = 0; }
                     }

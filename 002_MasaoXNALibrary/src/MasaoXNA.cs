@@ -253,10 +253,8 @@ namespace MasaoXNALibrary {
                     if (sb.bu_con[a] == 3000) {
                         // bu_r is the radius, centred on bu_x, bu_y. For example r=10 at (100,50)
                         // gives the rectangle (90,40,20,20).
-                        int xx = sb.bu_r[a] * 2;
-                        int yy = sb.bu_r[a] * 2;
                         sprite_batch.Draw(sb.shape_circle,
-                            new Rectangle(sb.bu_x[a] - sb.bu_r[a], sb.bu_y[a] - sb.bu_r[a], xx, yy),
+                            new Rectangle(sb.bu_x[a] - sb.bu_r[a], sb.bu_y[a] - sb.bu_r[a], sb.bu_r[a] * 2, sb.bu_r[a] * 2),
                             null, sb.bu_color[a], 0f, new Vector2(0, 0), SpriteEffects.None, 1f);
 
                     } else if (sb.bu_con[a] == 3100) {

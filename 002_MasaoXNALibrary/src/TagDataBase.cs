@@ -50,12 +50,10 @@ namespace MasaoXNALibrary {
 			param_id_max = -1;
 			int waku;
 			string st1name;
-			string stype = "";
 			string slayer = "";
 			int py, sanko, ii;
 
 			for (ii = 1; ii <= 60; ii++) {
-				stype = stype + ".";
 				// Each pass adds two dots, so after 60 passes slayer holds 120 dots. That is
 				// the default width of every layer row.
 				slayer = slayer + "..";
