@@ -807,7 +807,7 @@ if(co.ky>co.y){ co.chip_code+=1000; }
 }
 }
 // Items leave the screen only when config_scroll_area is outside 2..5.
-if((config_scroll_area<2 || config_scroll_area>5)){
+if(config_scroll_area<2 || config_scroll_area>5){
 if(co.x+31<fmap.view_x ||
    co.x>=fmap.view_x + system_screen_width || 
    co.y+31<fmap.view_y ||

@@ -110,8 +110,8 @@ namespace MasaoXNALibrary
                                         }
                                     }
                                     // Refreshed every frame while the player stays in range. The
-                                    // message stays up for 12 frames after leaving, assuming the
-                                    // counter is decremented elsewhere.
+                                    // message stays up for 12 frames after leaving, as mainLoop
+                                    // counts hitokoto_c down once a frame.
                                     hitokoto_c = 12;
                                     hitokoto_id = co.c3;
                                 }
@@ -674,9 +674,7 @@ namespace MasaoXNALibrary
                                     }
                                     else
                                     {
-                                        // The doubled semicolon is an empty statement and has no
-                                        // effect.
-                                        co.c2 = 0; ;
+                                        co.c2 = 0;
                                     }
                                 }
                                 else
@@ -1311,7 +1309,7 @@ namespace MasaoXNALibrary
                 // The lock x places the boss near the screen's right side. For screen size 1 and a
                 // boss at x = 2000, slock_x = 2000 + 160 - 640 = 1520. The lock y is a fixed value
                 // per screen size.
-                slock_x = co_boss.x + 64 + 96 - 640;
+                slock_x = co_boss.x + 64 + 96 - system_screen_width;
                 slock_y = 800;
             }
             else
@@ -1336,7 +1334,7 @@ namespace MasaoXNALibrary
 	        } else if( t == 3 )
 	        {
 		        // Type 3 also resets counters c4 and c5 and records its start height in ky,
-		        // presumably as a base for later movement.
+		        // the ground line its type 4 hops land on in moveBoss.
 		        co_boss.c3 = 3;
 		        co_boss.c4 = 0;
 		        co_boss.c5 = 0;

@@ -125,7 +125,8 @@ namespace MasaoXNALibrary
 
                     co_boss.c1++;
                     // The live-boss path of 500 is mirrored here with a right-facing sprite. This
-                    // state has no hp 0 check, because 760 only sends hp 0 to 500.
+                    // state has no hp 0 check, because the stomp test at the end of moveBoss only
+                    // sends hp 0 to 500.
                     if (co_boss.c1 > 23) { co_boss.con = 560; }
                     break;
 
@@ -137,8 +138,8 @@ namespace MasaoXNALibrary
                     else if (co_boss.c3 == 3) { co_boss.chip_code = 4000; }
 
                     // The right limit keeps the 64 px wide boss 96 px (or 64 px) inside the right
-                    // edge. For example, with a 512 px wide screen on size 1 it is view_x + 512 -
-                    // 160 = view_x + 352.
+                    // edge. For example, with the 640 px wide screen of size 1 it is view_x + 640 -
+                    // 160 = view_x + 480.
                     co_boss.x += 9;
                     f = false;
                     if (system_screen_size == 1)
